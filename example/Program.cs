@@ -77,6 +77,7 @@ public static class Program {
 
 	static void Main() {
 		var night = BuildScene();
+		Engine.RunFrame(0.1f);
 		string action;
 		while (Application.loadedLevel != 0 && (action = Console.ReadLine()) != null) {
 			if (!Act(action)) {
