@@ -6,7 +6,7 @@ using Xunit;
 using static Program;
 
 /// <summary>
-/// The night as the start joins it, started; each 0.5 s of waiting is one tick.
+/// The night as the start builds it, started; each 0.5 s of waiting is one tick.
 /// </summary>
 public class NightTests {
 	readonly StringWriter ads = new();
@@ -119,8 +119,6 @@ public class NightTests {
 		Act("wait 0.2");
 		Assert.Equal("static 2", TextureName(night.staticscreen));
 	}
-
-	// The rule edges that the jobs rest on.
 
 	[Fact]
 	public void DoorPowerAtZeroForcesBothDoorsOpen() {
